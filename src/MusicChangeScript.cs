@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class MusicChangeScript : MonoBehaviour
+{
+    public AudioClip[] clips;
+
+    public string[] names;
+
+    private Dictionary<string, AudioClip> dictClips = new Dictionary<string, AudioClip>();
+
+    private AudioSource audiosourcey;
+    // Start is called before the first frame update
+    void Start()
+    {
+        audiosourcey = GetComponent<AudioSource>();
+        // Clips and names pair up by position; if the array lengths differ, nothing is registered
+        // and every SwitchAudio call is ignored.
+        if (clips.Length == names.Length)
+        {
+            for (int i = 0; i < clips.Length; i++)
+            {
+                // Dictionary.Add throws on a duplicate name.
+                dictClips.Add(names[i], clips[i]);
+            }
+        }
+    }
+
+    public void SwitchAudio(string name)
+    {
+        // An unregistered name leaves the current clip playing.
+        if (dictClips.ContainsKey(name))
+        {
+            if (audiosourcey != null)
+            {
+                audiosourcey.Stop();
+                audiosourcey.clip = dictClips[name];
+                audiosourcey.Play();
+            }
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
