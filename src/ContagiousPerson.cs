@@ -140,6 +140,11 @@ public class ContagiousPerson : MonoBehaviour
 
     public void ReturnToView()
     {
+        // Locked first, so that GameOver or Win, reached through ReturnToSelection, leave it free.
+        if (fpc.NotNull("FirstPersonController"))
+        {
+            fpc.m_MouseLook.SetCursorLock(true);
+        }
         if (sneezecount != null)
         {
             sneezecount.SubtractCount();
@@ -164,10 +169,6 @@ public class ContagiousPerson : MonoBehaviour
         {
             Destroy(ch);
             crosshair.SetActive(true);
-        }
-        if (fpc.NotNull("FirstPersonController"))
-        {
-            fpc.m_MouseLook.SetCursorLock(true);
         }
     }
 }

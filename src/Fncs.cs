@@ -24,10 +24,16 @@ public static class Fncs
     public static bool InRange(float number, float range)
     {
         int num = number.RoundFloat();
-        // The draw is an integer in [0, round(range)), and the call succeeds when it is ≤ number.
-        // With range 100 and number 25, that is 26 of 100 draws.
+        // The draw is an integer in [0, round(range)), and the call succeeds when it is below
+        // number: with range 100 and number 25, that is 25 of 100 draws, and none for 0.
         int ran = rand.Next(range.RoundFloat());
-        return ran <= number;
+        return ran < number;
+    }
+
+    // returns 1 for false and 0 for true
+    public static int Binary(bool value)
+    {
+        return value ? 0 : 1;
     }
 
     public static bool NotNull(this object val, string name = "[unspecified variable]")

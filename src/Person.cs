@@ -44,8 +44,8 @@ public class Person : MonoBehaviour
         // cleared. The first success infects and adds 50 points.
         foreach (float ip in infectedprobabilities)
         {
-            // With an immuneSystem value of 20, ip 50 gives 25 × Fncss.Binary(onAntiBiotics).
-            float probabilitytoinfect = ip * ((int)immuneSystem / 20f) * (Fncss.Binary(onAntiBiotics) * .5f);
+            // With an immuneSystem value of 20, ip 50 gives 25 × Fncs.Binary(onAntiBiotics).
+            float probabilitytoinfect = ip * ((int)immuneSystem / 20f) * (Fncs.Binary(onAntiBiotics) * .5f);
             if (Fncs.InRange(probabilitytoinfect, range))
             {
                 Fncs.POINTS += 50;
