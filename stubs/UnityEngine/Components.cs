@@ -59,17 +59,16 @@ namespace UnityEngine
     {
         public AudioClip clip;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             Console.WriteLine(gameObject.name + " plays " + clip.name);
         }
 
+        /// <summary>
+        /// No sound is played here, so there is nothing to stop.
+        /// </summary>
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 }

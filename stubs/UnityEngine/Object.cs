@@ -116,8 +116,9 @@ namespace UnityEngine
             copy.transform.localRotation = transform.localRotation;
             foreach (Component component in components.Skip(1))
             {
-                map[component] = component.Clone();
-                copy.components.Add((Component)map[component]);
+                Component clone = component.Clone();
+                map[component] = clone;
+                copy.components.Add(clone);
             }
             foreach (Transform child in transform.children)
             {
