@@ -114,8 +114,9 @@ public class ContagiousPerson : MonoBehaviour
         {
             if (sneezeSound != null)
             {
-                a.clip = sneezeSound;
-                a.Play();
+                // MouseClicked deactivates this object in the same frame, which would stop its own
+                // AudioSource, so the clip plays from a one-shot source at this position.
+                AudioSource.PlayClipAtPoint(sneezeSound, transform.position);
             }
         }
         yield return new WaitForSeconds(delay);

@@ -18,6 +18,7 @@ public class sneeze_ball : MonoBehaviour
     public AudioClip[] splats;
     
     private bool move = false;
+    private bool splatted = false;
 
     public float fanforce = 10;
     public float ventforce = 5;
@@ -94,9 +95,11 @@ public class sneeze_ball : MonoBehaviour
 
     void OnCollisionEnter(Collision collision)
     {
-        // A collision before Launch (cp still null) is ignored.
-        if (cp != null)
+        // A collision before Launch (cp still null), or after the first one has started the
+        // splat, is ignored.
+        if (cp != null && !splatted)
         {
+            splatted = true;
             if (sneezeRenderer.NotNull())
             {
                 sneezeRenderer.enabled = false;

@@ -56,7 +56,8 @@ public class JobTests
         Assert.Contains("view none | cursor None", Example.Status());
         Assert.Contains("ball (0.0, 2.0, -0.0) velocity (0.0, 19.8, -0.5) yaw 180.0 | crosshair (0.0, 0.0, 10.0)", Example.Status());
         Assert.Null(GameObject.Find("Crosshair"));
-        Assert.Equal("Alice plays Sneeze\nAmbient plays Whoosh\nMusic plays Epic\n", log);
+        Assert.Equal("One shot audio plays Sneeze\nAmbient plays Whoosh\nMusic plays Epic\n", log);
+        Assert.Contains(Engine.objects, o => o.GetComponent<AudioSource>() is AudioSource a && a.isPlaying && a.clip.name == "Sneeze");
     }
 
     [Fact]
@@ -79,7 +80,8 @@ public class JobTests
     [Fact]
     public void SplatHidesBallShowsEffectThenReturnsControl()
     {
-        Assert.Contains("SneezeBall(Clone) plays Splat", Logged(() => Play("Mouse0", "hit:Wall")));
+        Fncs.rand = new Draw(0);
+        Assert.EndsWith("Epic\nSneezeBall(Clone) plays Splat1\n", Logged(() => Play("Mouse0", "hit:Wall hit:Desk")));
         Assert.False(Ball().GetComponent<Renderer>().enabled);
         Play("16");
         Assert.NotNull(GameObject.Find("SplatEffect"));

@@ -55,20 +55,37 @@ namespace UnityEngine
         public float length;
     }
 
+    /// <summary>
+    /// Play prints the clip's name; the clip plays for its length while the source is enabled and
+    /// its object active.
+    /// </summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
+        private float end;
+
+        public bool isPlaying => enabled && gameObject.activeInHierarchy && Time.time < end;
 
         public void Play()
         {
+            end = Time.time + clip.length;
             Console.WriteLine(gameObject.name + " plays " + clip.name);
         }
 
-        /// <summary>
-        /// No sound is played here, so there is nothing to stop.
-        /// </summary>
         public void Stop()
         {
+            end = 0;
+        }
+
+        /// <summary>
+        /// Plays the clip from a new object at the position; the object stays until the scene goes.
+        /// </summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            AudioSource source = new GameObject("One shot audio").AddComponent<AudioSource>();
+            source.transform.position = position;
+            source.clip = clip;
+            source.Play();
         }
     }
 }
