@@ -23,7 +23,6 @@ public static class Fncs
     // returns if "number" is in range "range"
     public static bool InRange(float number, float range)
     {
-        int num = number.RoundFloat();
         // The draw is an integer in [0, round(range)), and the call succeeds when it is below
         // number: with range 100 and number 25, that is 25 of 100 draws, and none for 0.
         int ran = rand.Next(range.RoundFloat());
@@ -59,6 +58,6 @@ public static class Fncs
     public static int RoundFloat(this float num)
     {
         // Math.Round rounds halves to even: 2.5 gives 2 and 3.5 gives 4.
-        return int.Parse(Math.Round(double.Parse(num.ToString())).ToString());
+        return (int)Math.Round(num);
     }
 }
