@@ -17,7 +17,7 @@ public class ContagiousPerson : MonoBehaviour
     public Camera fpc_camera;
     public FirstPersonController fpc;
     public GameObject sneezeBall;
-    private GameObject ch = null;
+    private GameObject crosshairCopy = null;
 
     /// <summary>
     /// Switches input, the FirstPersonController and the camera together. MainScript disables the
@@ -79,10 +79,10 @@ public class ContagiousPerson : MonoBehaviour
                 };
                 if (crosshair != null)
                 {
-                    ch = Instantiate(crosshair);
+                    crosshairCopy = Instantiate(crosshair);
                     // The copy marks the target and the original stays hidden until ReturnToView
                     // destroys the copy.
-                    ch.transform.position = destination;
+                    crosshairCopy.transform.position = destination;
                     crosshair.SetActive(false);
                 }
                 StartCoroutine(Sneeze());
@@ -166,9 +166,9 @@ public class ContagiousPerson : MonoBehaviour
             musicswitch.SwitchAudio("Spooky");
         }
         gameObject.SetActive(true);
-        if (ch != null)
+        if (crosshairCopy != null)
         {
-            Destroy(ch);
+            Destroy(crosshairCopy);
             crosshair.SetActive(true);
         }
     }

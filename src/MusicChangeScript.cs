@@ -9,11 +9,11 @@ public class MusicChangeScript : MonoBehaviour
 
     private Dictionary<string, AudioClip> dictClips = new Dictionary<string, AudioClip>();
 
-    private AudioSource audiosourcey;
+    private AudioSource audioSource;
     // Start is called before the first frame update
     void Start()
     {
-        audiosourcey = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         // Clips and names pair up by position; if the array lengths differ, nothing is registered
         // and every SwitchAudio call is ignored.
         if (clips.Length == names.Length)
@@ -31,11 +31,11 @@ public class MusicChangeScript : MonoBehaviour
         // An unregistered name leaves the current clip playing.
         if (dictClips.ContainsKey(name))
         {
-            if (audiosourcey != null)
+            if (audioSource != null)
             {
-                audiosourcey.Stop();
-                audiosourcey.clip = dictClips[name];
-                audiosourcey.Play();
+                audioSource.Stop();
+                audioSource.clip = dictClips[name];
+                audioSource.Play();
             }
         }
     }

@@ -30,10 +30,10 @@ public class SneezeCount : MonoBehaviour
     public void ResetCounter()
     {
         currentcount = MaxSneezeCount;
-        ResetTexture();
+        ResetText();
     }
 
-    private void ResetTexture()
+    private void ResetText()
     {
         if (lblSneezeCount != null)
         {
@@ -45,12 +45,12 @@ public class SneezeCount : MonoBehaviour
     {
         // Not clamped, so it can go negative. Callers test Count < 1.
         currentcount--;
-        ResetTexture();
+        ResetText();
     }
     
     public void AUTOREMOVECOUNT()
     {
         currentcount = 0;
-        ResetTexture();
+        ResetText();
     }
 }
